@@ -105,6 +105,12 @@ public class ZombieStats : MonoBehaviour {
             if(normalZombie) {
                 normalZombie.SetActive(false);
             }
+            if(zombieExplode) {
+                zombieExplode.SetActive(true);
+                if(zombieExplode.GetComponent<Zombie_Explode>()) {
+                    zombieExplode.GetComponent<Zombie_Explode>().Explode();
+                }
+            }
             explodePS.gameObject.SetActive(true);
             explodePS.Play();
             // Destruction is delayed 3 seconds so the explosion particles and sound can finish.

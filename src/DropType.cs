@@ -1,0 +1,6 @@
+public enum DropType {
+	None,
+	Skull,
+	InstantKill,
+	FullAmmo
+}

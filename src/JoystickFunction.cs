@@ -1,0 +1,4 @@
+public enum JoystickFunction {
+	Movement,
+	Direction
+}

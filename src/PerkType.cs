@@ -1,0 +1,5 @@
+public enum PerkType {
+	Armor,
+	Speed,
+	Reload
+}

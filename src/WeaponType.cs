@@ -1,0 +1,7 @@
+public enum WeaponType {
+	Pistol,
+	SubMachine,
+	ShotGun,
+	FlameTrower,
+	DistractionGrenade
+}

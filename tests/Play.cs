@@ -1,0 +1,37 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Runs the host as a player would: a fresh save file, then typed commands.</summary>
+public static class Play
+{
+	public static void Start()
+	{
+		string prefs = Path.GetTempFileName();
+		File.Delete(prefs);
+		Time.timeScale = 1;
+		AudioListener.volume = 1;
+		Program.Start(prefs);
+		Do("wait 2.6");
+	}
+
+	public static string Do(params string[] commands)
+	{
+		StringWriter output = new StringWriter();
+		foreach (string command in commands) Program.Run(command, output);
+		return output.ToString();
+	}
+
+	public static string Screen()
+	{
+		return Do("show");
+	}
+
+	public static T Find<T>(string name) where T : Component
+	{
+		GameObject go = Engine.Scene().Find(o => o.name == name);
+		return go ? go.GetComponent<T>() : null;
+	}
+}
