@@ -230,8 +230,8 @@ public static class Scenes
 		shoot.bulletSpawnPos = Point("BulletSpawn", player.transform, new Vector3(0, 1, -1));
 		shoot.subSpawnpos1 = Point("SubSpawn1", player.transform, new Vector3(-0.3f, 1, -1));
 		shoot.subSpawnpos2 = Point("SubSpawn2", player.transform, new Vector3(0.3f, 1, -1));
-		shoot.flameTrowerPS = Particles("Flames", player.transform, 6);
-		shoot.flameTrowerPS2 = Particles("Flames2", player.transform, 8);
+		shoot.flameTrowerPS = Particles("Flames", player.transform, 10);
+		shoot.flameTrowerPS2 = Particles("Flames2", player.transform, 12);
 		shoot.flameTrowerPS.transform.localRotation = shoot.flameTrowerPS2.transform.localRotation = Quaternion.Euler(0, 180, 0);
 
 		GameObject bullet = Prefab("Bullet");

@@ -81,10 +81,9 @@ public class IngameShop : MonoBehaviour {
 	}
 	
 	private void ReloadWeapon(){
-		// The refill resets both the reserve and the clip. reloadAfter[1] is used as the clip
-		// size, so reloadAfter needs at least two entries.
+		// The refill resets both the reserve and the clip, filled to the weapon's clip size.
 		WeaponController.instance.equippedWeapons[1].amountOfBulletsLeft = WeaponController.instance.equippedWeapons[1].amountOfStartBullets;
-		WeaponController.instance.equippedWeapons[1].bulletsInClip = (int)WeaponController.instance.equippedWeapons[1].reloadAfter[1];
+		WeaponController.instance.equippedWeapons[1].bulletsInClip = (int)WeaponController.instance.equippedWeapons[1].reloadAfter[DataController.GetWeaponUpgrade(WeaponController.instance.equippedWeapons[1].weaponType)];
 		WeaponController.instance.UpdateBulletText();
 		UpdateGraphics();
 	}
@@ -97,7 +96,7 @@ public class IngameShop : MonoBehaviour {
 			int level = DataController.GetWeaponUpgrade(wep.weaponType);
 			// The weapon counts as full only when both the clip and the reserve are at their
 			// starting values.
-			if(wep.bulletsInClip == wep.reloadAfter[1] && wep.amountOfBulletsLeft == wep.amountOfStartBullets){
+			if(wep.bulletsInClip == wep.reloadAfter[level] && wep.amountOfBulletsLeft == wep.amountOfStartBullets){
 				weaponPreview.sprite = wep.weaponTexture[level];
 				weaponPreview.gameObject.SetActive(false);
 				reloadText.text = "Ammo clip is full.";

@@ -63,12 +63,12 @@ public class SkullController : MonoBehaviour
                     break;
                 case DropType.FullAmmo:
                     GameController.guiController.guiIngame.ShowTempPerkText("Ammo reloaded!");
-                    // Refills only equipped slot 1, using reloadAfter[1] as its clip. Slot 0 is
+                    // Refills only equipped slot 1, filled to its clip size. Slot 0 is
                     // untouched.
                     if (WeaponController.instance.equippedWeapons.Count > 1)
                     {
                         WeaponController.instance.equippedWeapons[1].amountOfBulletsLeft = WeaponController.instance.equippedWeapons[1].amountOfStartBullets;
-                        WeaponController.instance.equippedWeapons[1].bulletsInClip = (int)WeaponController.instance.equippedWeapons[1].reloadAfter[1];
+                        WeaponController.instance.equippedWeapons[1].bulletsInClip = (int)WeaponController.instance.equippedWeapons[1].reloadAfter[DataController.GetWeaponUpgrade(WeaponController.instance.equippedWeapons[1].weaponType)];
                     }
                     WeaponController.instance.UpdateBulletText();
 
