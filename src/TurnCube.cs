@@ -37,7 +37,7 @@ public class TurnCube : MonoBehaviour {
 	void FixedUpdate () {
 		// timeLeft holds the fixed time at which the rotation ends, not a remaining duration.
 		if (timeLeft > Time.fixedTime) {
-			float targetAngle = Mathf.Lerp(0, rotationDegrees, (timeForOneRotation - (timeForOneRotation * ((timeLeft) - Time.fixedTime))));
+			float targetAngle = Mathf.Lerp(0, targetRot, (timeForOneRotation - (timeForOneRotation * ((timeLeft) - Time.fixedTime))));
 			differenceRot = previousRot - targetAngle;
 			transform.RotateAround(currentRotationPoint.position, Vector3.up, differenceRot);
 			previousRot = targetAngle;
@@ -48,6 +48,7 @@ public class TurnCube : MonoBehaviour {
 		currentRotationPoint = pivotPoints[index];
 		// Starting a new rotation mid-turn restarts the timer around the new pivot.
 		timeLeft = Time.fixedTime + timeForOneRotation;
-		targetRot = degrees + transform.rotation.eulerAngles.y;
+		targetRot = degrees;
+		previousRot = 0;
 	}
 }

@@ -17,6 +17,14 @@ public static class Play
 		Do("wait 2.6");
 	}
 
+	/// <summary>From the menu into the Game scene, the tutorial already seen unless asked for.</summary>
+	public static void Game(bool tutorial = false)
+	{
+		Start();
+		if (!tutorial) PlayerPrefs.SetInt("NeverShowTutorial", 1);
+		Do("click Play", "wait 0.1");
+	}
+
 	public static string Do(params string[] commands)
 	{
 		StringWriter output = new StringWriter();
