@@ -12,6 +12,7 @@ public static class Play
 		string prefs = Path.GetTempFileName();
 		File.Delete(prefs);
 		Time.timeScale = 1;
+		Random.seed = 7;
 		AudioListener.volume = 1;
 		Program.Start(prefs);
 		Do("wait 2.6");

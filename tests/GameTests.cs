@@ -1,0 +1,355 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class GameTests
+{
+	static Weapon Equipped(int slot) { return WeaponController.instance.equippedWeapons[slot]; }
+
+	static void EquipAndPlay(WeaponType second)
+	{
+		Play.Start();
+		PlayerPrefs.SetInt("NeverShowTutorial", 1);
+		DataController.SaveEquippedWeapon(WeaponType.Pistol);
+		DataController.SaveEquippedWeapon(second);
+		Play.Do("click Play", "wait 0.1");
+	}
+
+	// The aim stick sits bottom right; the player faces away from the aim and shoots back along it.
+	const string AimUpRight = "move 1 1189 273";
+
+	[Fact]
+	public void LoadingScreenShowsUntilTheBulletsArePooled()
+	{
+		Play.Start();
+		PlayerPrefs.SetInt("NeverShowTutorial", 1);
+		Play.Do("click Play");
+		Assert.Contains("text LoadingText: Loading...", Play.Screen());
+		Play.Do("wait 0.02");
+		Assert.DoesNotContain("LoadingText", Play.Screen());
+		Shoot shoot = Play.Find<Shoot>("Player");
+		Assert.Equal(50, shoot.bullets.Count);
+		Assert.Equal(shoot.weapon.bulletColor[0].r, shoot.bullets[49].GetComponent<TrailRenderer>().material.GetColor("_TintColor").r);
+	}
+
+	[Fact]
+	public void TutorialFreezesTheGameAndGivesTenSkullsOnce()
+	{
+		Play.Game(tutorial: true);
+		Assert.Equal(0, Time.timeScale);
+		Assert.Contains("text TutorialText1", Play.Screen());
+		Play.Do("click TutorialNext", "click TutorialNext", "click NeverShow", "click TutorialNext");
+		Assert.Contains("text PurchaseErrorText: Killing zombies has a chance", Play.Screen());
+		Assert.Equal(10, DataController.GetPlayersCurrency());
+		Assert.Equal(0, Time.timeScale);
+		Play.Do("click OK");
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(1, PlayerPrefs.GetInt("NeverShowTutorial"));
+		Application.LoadLevel("Game");
+		Play.Do("wait 0.1");
+		Assert.DoesNotContain("TutorialText", Play.Screen());
+		Assert.Equal(10, DataController.GetPlayersCurrency());
+	}
+
+	[Fact]
+	public void ZombiesSpawnOffScreenChaseAndHit()
+	{
+		Play.Game();
+		Play.Do("click StartWave", "wait 0.1");
+		Assert.Equal(GameController.GameState.InGame, GameController.gameState);
+		Assert.Single(GameController.zombies);
+		Assert.True(Vector3.Distance(new Vector3(25, 0, 25), GameController.zombies[0].position) < 1);
+		Play.Do("wait 2");
+		Assert.Equal(2, GameController.zombies.Count);
+		Play.Do("wait 14");
+		Assert.True(Vector3.Distance(GameController.zombies[0].position, GameController.player.position) < 2);
+		Assert.True(GameController.gameController.playerController.health < 3);
+	}
+
+	[Fact]
+	public void MovementStickMovesAndTurnsThePlayerWithTheSpeedPerk()
+	{
+		Play.Start();
+		PlayerPrefs.SetInt("NeverShowTutorial", 1);
+		DataController.UpgradePerk(2, PerkType.Speed);
+		Play.Do("click Play", "wait 0.1");
+		Assert.Equal(5, Play.Find<Movement>("Player").speed);
+		Play.Do("touch 2 182 182", "wait 0.1", "move 2 100 182", "wait 1", "release 2", "wait 0.5");
+		Vector3 moved = GameController.player.position;
+		Assert.True(moved.x > 2 && Mathf.Abs(moved.z) < 1);
+		Assert.True(GameController.player.forward.x > 0.9f);
+		Play.Do("wait 0.5");
+		Assert.Equal(moved.x, GameController.player.position.x, 1);
+		Play.Do("click Jump");
+		Assert.Contains("Jump", Play.Find<Animator>("Player").triggers);
+	}
+
+	[Fact]
+	public void AimStickFiresAndAnEmptyClipReloads()
+	{
+		Play.Game();
+		Shoot shoot = Play.Find<Shoot>("Player");
+		Play.Do("touch 1 1098 182", "wait 0.1", "move 1 1180 182", "wait 0.5");
+		Assert.Contains(shoot.bullets, b => b.gameObject.activeSelf && b.rigidbody.velocity.x > 0);
+		Assert.True(shoot.weapon.bulletsInClip < 8);
+		Play.Do("wait 3");
+		Assert.Contains("text Reloading: Reloading...", Play.Screen());
+		Play.Do("release 1", "wait 1.1");
+		Assert.Contains("text Bullets: 8 / inf", Play.Screen());
+		Assert.Equal(99, shoot.weapon.amountOfBulletsLeft);
+		Play.Do("touch 1 1098 182", "wait 0.1", "move 1 1180 182", "wait 0.5", "release 1", "click Reload");
+		Assert.Contains("text Reloading: Reloading...", Play.Screen());
+		Play.Do("wait 1.1");
+		Assert.Equal(8, shoot.weapon.bulletsInClip);
+	}
+
+	[Fact]
+	public void FlamesBurnWhileTheAimIsHeldAndStopWhenItLifts()
+	{
+		EquipAndPlay(WeaponType.FlameTrower);
+		Shoot shoot = Play.Find<Shoot>("Player");
+		Play.Do("click SwitchWeapon", "touch 1 1098 182", "wait 0.1", "move 1 1180 182", "wait 0.5");
+		Assert.True(shoot.flameTrowerPS.isPlaying);
+		Assert.InRange(shoot.weapon.bulletsInClip, 90, 99);
+		Assert.Contains("text Bullets: " + shoot.weapon.bulletsInClip + " / 300", Play.Screen());
+		Play.Do("release 1", "wait 0.1");
+		Assert.False(shoot.flameTrowerPS.isPlaying);
+	}
+
+	[Fact]
+	public void SwitchWeaponSwapsTheTwoEquippedWeapons()
+	{
+		EquipAndPlay(WeaponType.ShotGun);
+		Shoot shoot = Play.Find<Shoot>("Player");
+		Assert.Contains("text Bullets: 8 / inf", Play.Screen());
+		Play.Do("click SwitchWeapon");
+		Assert.Equal(WeaponType.ShotGun, shoot.weapon.weaponType);
+		Assert.Contains("text Bullets: 6 / 36", Play.Screen());
+		Play.Do("touch 1 1098 182", "wait 0.1", "move 1 1180 182", "wait 0.1", "release 1", "wait 0.1");
+		Assert.Equal(6, shoot.bullets.Count(b => b.gameObject.activeSelf));
+		Assert.Contains("text Bullets: 5 / 36", Play.Screen());
+		Play.Do("click SwitchWeapon");
+		Assert.Contains("text Bullets: 8 / inf", Play.Screen());
+	}
+
+	[Fact]
+	public void BulletsKillAZombieWhichBurstsCountsAndDrops()
+	{
+		Play.Game();
+		Droptable.instance.dropChance = 1;
+		Droptable.instance.drops = new[] { Droptable.instance.drops[0] };
+		Play.Do("click StartWave", "wait 0.1");
+		ZombieStats zombie = GameController.zombies[0].GetComponent<ZombieStats>();
+		Play.Do("touch 1 1098 182", "wait 0.1", AimUpRight, "wait 4", "release 1");
+		Assert.DoesNotContain(zombie.transform, GameController.zombies);
+		Assert.Equal("DeadNPC", zombie.tag);
+		Assert.True(zombie.zombieExplode.activeSelf);
+		Assert.False(zombie.normalZombie.activeSelf);
+		Assert.True(zombie.zombieExplode.GetComponent<Zombie_Explode>().explodePS.isPlaying);
+		Assert.Contains("SkullDrop(Clone)", Play.Screen());
+		Play.Do("wait 3");
+		Assert.False(zombie);
+	}
+
+	[Fact]
+	public void PickupsGiveSkullsInstantKillAndAmmoThenVanish()
+	{
+		EquipAndPlay(WeaponType.SubMachine);
+		Transform[] drops = Droptable.instance.drops;
+		Droptable.instance.dropChance = 1;
+		Equipped(1).bulletsInClip = 3;
+		Equipped(1).amountOfBulletsLeft = 5;
+		foreach (Transform drop in drops) {
+			Droptable.instance.drops = new[] { drop };
+			Droptable.instance.SpawnDrop(Vector3.zero);
+			Play.Do("wait 0.1");
+		}
+		Assert.Equal(1, DataController.GetPlayersCurrency());
+		Assert.Contains("text Skulls: 1", Play.Screen());
+		Assert.Equal(DropType.InstantKill, GameController.gameController.tempDropActivated);
+		Assert.Equal(30, Equipped(1).bulletsInClip);
+		Assert.Equal(120, Equipped(1).amountOfBulletsLeft);
+		Assert.Contains("text PickupMessage: Ammo reloaded!", Play.Screen());
+
+		Droptable.instance.SpawnDrop(new Vector3(5, 0, -5));
+		GameObject pin = Engine.Scene().Last(go => go.name.EndsWith("Pin(Clone)"));
+		Assert.Equal(new Vector3(5, 10, -5), pin.transform.position);
+		Play.Do("wait 10.1");
+		Assert.Equal(DropType.None, GameController.gameController.tempDropActivated);
+		Play.Do("wait 33");
+		Assert.False(pin);
+		Assert.DoesNotContain("Drop(Clone)", Play.Screen());
+	}
+
+	[Fact]
+	public void GrenadeIsThrownOnTheAreaAndZombiesChaseIt()
+	{
+		Play.Start();
+		PlayerPrefs.SetInt("NeverShowTutorial", 1);
+		DataController.AddGrenadeAmount(WeaponType.DistractionGrenade, 1);
+		Play.Do("click Play", "wait 0.1", "click StartWave", "wait 0.1");
+		Assert.Contains("text Grenades: 1 x", Play.Screen());
+		Play.Do("click Grenade");
+		Assert.Contains("object ThrowArea", Play.Screen());
+		Play.Do("touch 3 400 360", "wait 0.1", "release 3", "wait 0.1");
+		Assert.Equal(0, DataController.GetGrenadeAmount(WeaponType.DistractionGrenade));
+		Assert.Contains("text Grenades: 0 x", Play.Screen());
+		Assert.DoesNotContain("object ThrowArea", Play.Screen());
+		ZombieMovement zombie = GameController.zombies[0].GetComponent<ZombieMovement>();
+		Assert.Equal("DistractionGrenade(Clone)", zombie.TargetTran.name);
+		Play.Do("wait 1");
+		Assert.True(zombie.TargetTran.position.x > 3);
+		Play.Do("wait 4");
+		Assert.Equal(GameController.player, zombie.TargetTran);
+		Play.Do("click Grenade");
+		Assert.DoesNotContain("object ThrowArea", Play.Screen());
+	}
+
+	[Fact]
+	public void FlamesSetOffABarrelWhoseBlastHurtsAndComesBack()
+	{
+		EquipAndPlay(WeaponType.FlameTrower);
+		Barrel barrel = Play.Find<Barrel>("Barrel1");
+		barrel.transform.position = new Vector3(2.5f, 0, 2.5f);
+		Play.Find<Barrel>("Barrel2").transform.position = new Vector3(5.5f, 0, 1);
+		Play.Do("click StartWave", "wait 0.1");
+		ZombieStats zombie = GameController.zombies[0].GetComponent<ZombieStats>();
+		zombie.transform.position = new Vector3(0, 0, 5);
+		Vector3 cameraAt = Camera.main.transform.position;
+		Play.Do("click SwitchWeapon", "touch 1 1098 182", "wait 0.1", AimUpRight, "wait 0.3", "release 1");
+		PlayerController player = GameController.gameController.playerController;
+		for (int i = 0; i < 20 && player.health == 3; i++) Play.Do("wait 0.05");
+		Assert.False(barrel.renderer.enabled);
+		Assert.Equal(1, player.health);
+		Assert.Contains("image HurtFlash", Play.Screen());
+		Assert.NotEqual(cameraAt, Camera.main.transform.position);
+		Play.Do("wait 0.5");
+		Assert.Equal(1, zombie.health);
+		Assert.False(Play.Find<Barrel>("Barrel2").renderer.enabled);
+		Play.Do("wait 5.1");
+		Assert.False(barrel);
+		Play.Do("wait 5");
+		Assert.Contains("object Barrel(Clone) at (2.5, 0.0, 2.5)", Play.Screen());
+	}
+
+	[Fact]
+	public void AmmoShopRefillsSlotOneForTwoSkulls()
+	{
+		EquipAndPlay(WeaponType.SubMachine);
+		Equipped(1).bulletsInClip = 3;
+		Equipped(1).amountOfBulletsLeft = 5;
+		GameController.player.position = new Vector3(10, 0, -6);
+		Play.Do("wait 0.1");
+		Assert.Equal(0, Time.timeScale);
+		Assert.Contains("text AmmoText: Submachine gun: 3/5", Play.Screen());
+		Play.Do("click AmmoBuy", "click Yes");
+		Assert.Contains("button PopupWatchVideo", Play.Screen());
+		Assert.Equal(3, Equipped(1).bulletsInClip);
+		Play.Do("click PopupClose");
+		DataController.AddCurrenyToPlayer(2);
+		Play.Do("click AmmoBuy", "click Yes");
+		Assert.Equal(0, DataController.GetPlayersCurrency());
+		Assert.Equal(30, Equipped(1).bulletsInClip);
+		Assert.Equal(120, Equipped(1).amountOfBulletsLeft);
+		Assert.Contains("text AmmoText: Ammo clip is full.", Play.Screen());
+		Play.Do("click AmmoBack");
+		Assert.Equal(1, Time.timeScale);
+		Assert.DoesNotContain("AmmoBack", Play.Screen());
+	}
+
+	[Fact]
+	public void HealthShopHealsForSkullsOrVideoAndFullHealthGoesToBilling()
+	{
+		Play.Start();
+		PlayerPrefs.SetInt("NeverShowTutorial", 1);
+		DataController.UpgradePerk(4, PerkType.Armor);
+		Play.Do("click Play", "wait 0.1");
+		DataController.AddCurrenyToPlayer(5);
+		GameController.DamagePlayer(5);
+		GameController.player.position = new Vector3(-10, 0, -6);
+		Play.Do("wait 0.1");
+		Assert.Contains("text HealthText: 0/3", Play.Screen());
+		Assert.Equal(0, Time.timeScale);
+		Play.Do("click HealthBuy", "click Yes", "click HealthBuy", "click Yes");
+		Assert.Equal(4, GameController.gameController.playerController.health);
+		Assert.Equal(1, DataController.GetPlayersCurrency());
+		Assert.Contains("text HealthText: 2/3", Play.Screen());
+		Assert.Contains("text Health: Health 4 / 7", Play.Screen());
+		Play.Do("click HealthVideo", "click WatchVideo");
+		Assert.Equal(5, GameController.gameController.playerController.health);
+		Assert.Contains("text HealthText: Out of health packages", Play.Screen());
+		Assert.DoesNotContain("button HealthBuy", Play.Screen());
+		Play.Do("click FullHealth", "click Yes");
+		Assert.Contains("text PurchaseErrorText: Purchase failed", Play.Screen());
+		Play.Do("click OK", "click HealthBack");
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void VideoPanelFetchesAVideoAndTheShopGivesItsReward()
+	{
+		EquipAndPlay(WeaponType.SubMachine);
+		Equipped(1).bulletsInClip = 0;
+		GameController.player.position = new Vector3(10, 0, -6);
+		Play.Do("wait 0.1", "click AmmoVideo");
+		Assert.Contains("text VideoInfo: Video is now ready to be watched", Play.Screen());
+		Play.Do("click VideoCancel");
+		Assert.DoesNotContain("button WatchVideo", Play.Screen());
+		Assert.Equal(0, Equipped(1).bulletsInClip);
+		Play.Do("click AmmoVideo", "click WatchVideo");
+		Assert.Equal(30, Equipped(1).bulletsInClip);
+		Assert.DoesNotContain("text VideoInfo", Play.Screen());
+	}
+
+	[Fact]
+	public void InGameSkullPacksBuyThroughBilling()
+	{
+		EquipAndPlay(WeaponType.SubMachine);
+		Equipped(1).bulletsInClip = 0;
+		GameController.player.position = new Vector3(10, 0, -6);
+		Play.Do("wait 0.1", "click AmmoBuy", "click Yes", "click PopupBuySkulls");
+		Assert.Contains("text IAPPack50Amount: Package contains 50", Play.Screen());
+		Play.Do("click IAPBuy50", "click Yes");
+		Assert.Contains("text PurchaseErrorText: Purchase failed", Play.Screen());
+		Play.Do("click OK", "click IAPClose");
+		Assert.DoesNotContain("IAPBuy50", Play.Screen());
+	}
+
+	[Fact]
+	public void PlayerDiesAndTheGameOverPanelLeadsToTheMenu()
+	{
+		Play.Game();
+		Play.Do("click StartWave", "wait 16");
+		Assert.True(GameController.gameController.playerController.health < 3);
+		Play.Do("wait 10");
+		Assert.Equal(GameController.GameState.GameOver, GameController.gameState);
+		Assert.False(PlayerController.isAlive);
+		Assert.Contains("text GameOverText: Game over! Score: 0", Play.Screen());
+		Assert.Contains("text Health: Health 0 / 3", Play.Screen());
+		Vector3 zombieAt = GameController.zombies.Last().position;
+		Play.Do("wait 1");
+		Assert.Equal(zombieAt, GameController.zombies.Last().position);
+		Assert.Contains("scene MainMenu", Play.Do("click MainMenu", "show"));
+	}
+
+	[Fact]
+	public void LightningFlashesRainFallsInItsZoneAndTheMinimapShows()
+	{
+		Play.Game();
+		Light light = Play.Find<Light>("Lightning");
+		Play.Do("wait 0.05");
+		Assert.Equal(0.5f, light.intensity);
+		Assert.True(light.audio.isPlaying);
+		Play.Do("wait 1");
+		Assert.Equal(0.3f, light.intensity);
+		ParticleSystem rain = Play.Find<ParticleSystem>("RainZone");
+		GameController.player.position = new Vector3(0, 0, 12);
+		Play.Do("wait 0.1");
+		Assert.True(rain.isPlaying);
+		GameController.player.position = Vector3.zero;
+		Play.Do("wait 0.1");
+		Assert.False(rain.isPlaying);
+		Assert.True(Play.Find<GUITexture>("Minimap").enabled);
+	}
+}
