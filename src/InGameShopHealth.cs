@@ -46,6 +46,7 @@ public class InGameShopHealth : MonoBehaviour {
 	}
 	
 	void OnDisable(){
+		VideoRewardPanel.onVideoCompleteEventHealth.RemoveListener (OnVideoComplete);
 	}
 	
 	public static InGameShopHealth GetInstance () {

@@ -35,6 +35,10 @@ public class IngameShop : MonoBehaviour {
 
 	}
 
+	void OnDisable(){
+		VideoRewardPanel.onVideoCompleteEventAmmo.RemoveListener (OnVideoComplete);
+	}
+
 	public void OpenShop(){
 		StoreCurrencyController.ShowCurrency ();
 		shopObject.gameObject.SetActive (true);

@@ -287,6 +287,19 @@ public class GameTests
 	}
 
 	[Fact]
+	public void AVideoHealsOnceInALaterGameToo()
+	{
+		Play.Game();
+		Application.LoadLevel("Game");
+		Play.Do("wait 0.1");
+		GameController.DamagePlayer(2);
+		GameController.player.position = new Vector3(-10, 0, -6);
+		Play.Do("wait 0.1", "click HealthVideo", "click WatchVideo");
+		Assert.Equal(2, GameController.gameController.playerController.health);
+		Assert.Contains("text HealthText: 1/3", Play.Screen());
+	}
+
+	[Fact]
 	public void VideoPanelFetchesAVideoAndTheShopGivesItsReward()
 	{
 		EquipAndPlay(WeaponType.SubMachine);
