@@ -22,9 +22,6 @@ namespace UnityEngine
 		static float fixedTimeLeft;
 		static int frameCount;
 
-		/// <summary>Exceptions thrown by the game's scripts, logged and counted as Unity does, so a run goes on.</summary>
-		public static int exceptions;
-
 		internal class Invocation
 		{
 			public MonoBehaviour owner;
@@ -127,7 +124,7 @@ namespace UnityEngine
 				object result = m.Invoke(b, args);
 				if (result is IEnumerator) b.StartCoroutine((IEnumerator)result);
 			} catch (TargetInvocationException e) {
-				exceptions++;
+				// Logged as Unity does, and the frame goes on.
 				Debug.LogError(e.InnerException);
 			}
 		}
@@ -139,7 +136,6 @@ namespace UnityEngine
 			try {
 				more = c.routine.MoveNext();
 			} catch (Exception e) {
-				exceptions++;
 				Debug.LogError(e);
 				more = false;
 			}
@@ -319,7 +315,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Error.WriteLine(message); }
-		public static void LogWarning(object message) { Console.Error.WriteLine(message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 	}
 }

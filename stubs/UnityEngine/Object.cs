@@ -130,7 +130,6 @@ namespace UnityEngine
 		/// <summary>Set by the host on a prefab's root: it and its children stay out of the scene.</summary>
 		public bool isPrefab;
 
-		public GameObject() : this("GameObject") { }
 		public GameObject(string name) : this(name, typeof(Transform)) { }
 
 		// A RectTransform among the types takes the place of the Transform, as in Unity.
@@ -258,8 +257,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void SetParent(Transform p) { parent = p; }
-
 		public Vector3 position
 		{
 			get { return parent_ == null ? localPosition : parent_.position + parent_.rotation * localPosition; }
@@ -319,14 +316,11 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == (object)this); }
-
 		public void Invoke(string methodName, float time)
 		{
 			Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, time = Time.time + time });
 		}
 
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == (object)this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName); }
 	}
 
