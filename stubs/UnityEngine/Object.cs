@@ -27,9 +27,8 @@ namespace UnityEngine
 		{
 			List<Object> found = new List<Object>();
 			foreach (GameObject go in Engine.Scene())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (type.IsInstanceOfType(c)) found.Add(c);
+				foreach (Component c in go.components)
+					if (type.IsInstanceOfType(c)) found.Add(c);
 			Array result = Array.CreateInstance(type, found.Count);
 			for (int i = 0; i < found.Count; i++) result.SetValue(found[i], i);
 			return (Object[])result;
