@@ -9,11 +9,10 @@ public class GameTests
 
 	static void EquipAndPlay(WeaponType second)
 	{
-		Play.Start();
-		PlayerPrefs.SetInt("NeverShowTutorial", 1);
-		DataController.SaveEquippedWeapon(WeaponType.Pistol);
-		DataController.SaveEquippedWeapon(second);
-		Play.Do("click Play", "wait 0.1");
+		Play.Game(() => {
+			DataController.SaveEquippedWeapon(WeaponType.Pistol);
+			DataController.SaveEquippedWeapon(second);
+		});
 	}
 
 	// The aim stick sits bottom right; the player faces away from the aim and shoots back along it.
@@ -70,10 +69,7 @@ public class GameTests
 	[Fact]
 	public void MovementStickMovesAndTurnsThePlayerWithTheSpeedPerk()
 	{
-		Play.Start();
-		PlayerPrefs.SetInt("NeverShowTutorial", 1);
-		DataController.UpgradePerk(2, PerkType.Speed);
-		Play.Do("click Play", "wait 0.1");
+		Play.Game(() => DataController.UpgradePerk(2, PerkType.Speed));
 		Assert.Equal(5, Play.Find<Movement>("Player").speed);
 		Play.Do("touch 2 182 182", "wait 0.1", "move 2 100 182", "wait 1", "release 2", "wait 0.5");
 		Vector3 moved = GameController.player.position;
@@ -185,10 +181,8 @@ public class GameTests
 	[Fact]
 	public void GrenadeIsThrownOnTheAreaAndZombiesChaseIt()
 	{
-		Play.Start();
-		PlayerPrefs.SetInt("NeverShowTutorial", 1);
-		DataController.AddGrenadeAmount(WeaponType.DistractionGrenade, 1);
-		Play.Do("click Play", "wait 0.1", "click StartWave", "wait 0.1");
+		Play.Game(() => DataController.AddGrenadeAmount(WeaponType.DistractionGrenade, 1));
+		Play.Do("click StartWave", "wait 0.1");
 		Assert.Contains("text Grenades: 1 x", Play.Screen());
 		Play.Do("click Grenade");
 		Assert.Contains("object ThrowArea", Play.Screen());
@@ -261,10 +255,7 @@ public class GameTests
 	[Fact]
 	public void HealthShopHealsForSkullsOrVideoAndFullHealthGoesToBilling()
 	{
-		Play.Start();
-		PlayerPrefs.SetInt("NeverShowTutorial", 1);
-		DataController.UpgradePerk(4, PerkType.Armor);
-		Play.Do("click Play", "wait 0.1");
+		Play.Game(() => DataController.UpgradePerk(4, PerkType.Armor));
 		DataController.AddCurrenyToPlayer(5);
 		GameController.DamagePlayer(5);
 		GameController.player.position = new Vector3(-10, 0, -6);

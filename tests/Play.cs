@@ -18,11 +18,12 @@ public static class Play
 		Do("wait 2.6");
 	}
 
-	/// <summary>From the menu into the Game scene, the tutorial already seen unless asked for.</summary>
-	public static void Game(bool tutorial = false)
+	/// <summary>From the menu into the Game scene, after the saved setup; the tutorial already seen unless asked for.</summary>
+	public static void Game(System.Action setup = null, bool tutorial = false)
 	{
 		Start();
 		if (!tutorial) PlayerPrefs.SetInt("NeverShowTutorial", 1);
+		if (setup != null) setup();
 		Do("click Play", "wait 0.1");
 	}
 
