@@ -35,7 +35,7 @@ public static class Program
 		try {
 			switch (words[0]) {
 			case "wait":
-				for (float t = float.Parse(words[1]); t > 1e-4f; t -= frameTime) Engine.Frame(frameTime);
+				Frames(float.Parse(words[1]));
 				break;
 			case "show":
 				Show(output);
@@ -46,7 +46,7 @@ public static class Program
 					output.WriteLine("error: no active button " + words[1]);
 				} else {
 					button.onClick.Invoke();
-					Engine.Frame(frameTime);
+					Frames(frameTime);
 				}
 				break;
 			case "touch":
@@ -73,6 +73,14 @@ public static class Program
 		return true;
 	}
 
+	/// <summary>Runs frames for that long; a scene loaded by the last of them has its first frame before the next command, as in the engine.</summary>
+	static void Frames(float seconds)
+	{
+		bool loaded = false;
+		for (float t = seconds; t > 1e-4f; t -= frameTime) loaded = Engine.Frame(frameTime);
+		if (loaded) Engine.Frame(frameTime);
+	}
+
 	public static Button FindButton(string name)
 	{
 		foreach (GameObject go in Engine.Scene()) {
@@ -82,7 +90,7 @@ public static class Program
 		return null;
 	}
 
-	/// <summary>The screen: active texts, buttons, images and objects with a collider.</summary>
+	/// <summary>The screen: active texts, buttons, images, sliders, lights, screen textures, playing particles and objects with a collider.</summary>
 	public static void Show(TextWriter output)
 	{
 		output.WriteLine("scene " + Application.loadedLevelName);
@@ -91,12 +99,24 @@ public static class Program
 			Button button = go.GetComponent<Button>();
 			Image image = go.GetComponent<Image>();
 			Collider collider = go.GetComponent<Collider>();
+			Slider slider = go.GetComponent<Slider>();
+			Light light = go.GetComponent<Light>();
+			GUITexture guiTexture = go.GetComponent<GUITexture>();
+			ParticleSystem particles = go.GetComponent<ParticleSystem>();
 			if (button != null && button.enabled)
 				output.WriteLine("button " + go.name + (image != null && image.sprite != null ? " [" + image.sprite.name + "]" : "") + (text != null ? " \"" + text.text + "\"" : ""));
 			else if (text != null && text.enabled)
 				output.WriteLine("text " + go.name + ": " + text.text);
 			else if (image != null && image.enabled && image.sprite != null)
 				output.WriteLine("image " + go.name + " [" + image.sprite.name + "]");
+			if (slider != null && slider.enabled)
+				output.WriteLine("slider " + go.name + ": " + slider.value.ToString("0.##") + " of " + slider.maxValue);
+			if (light != null && light.enabled)
+				output.WriteLine("light " + go.name + ": intensity " + light.intensity.ToString("0.##") + ", " + light.color);
+			if (guiTexture != null && guiTexture.enabled)
+				output.WriteLine("texture " + go.name + (guiTexture.texture != null ? " [" + guiTexture.texture.name + "]" : "") + " at (" + guiTexture.pixelInset.x + ", " + guiTexture.pixelInset.y + ")");
+			if (particles != null && particles.isPlaying)
+				output.WriteLine("particles " + go.name + " playing");
 			if (collider != null && collider.enabled)
 				output.WriteLine("object " + go.name + " at " + go.transform.position);
 		}

@@ -23,7 +23,7 @@ public class GameTests
 	{
 		Play.Start();
 		PlayerPrefs.SetInt("NeverShowTutorial", 1);
-		Play.Do("click Play");
+		Engine.LoadLevel("Game");
 		Assert.Contains("text LoadingText: Loading...", Play.Screen());
 		Play.Do("wait 0.02");
 		Assert.DoesNotContain("LoadingText", Play.Screen());
@@ -341,19 +341,16 @@ public class GameTests
 	public void LightningFlashesRainFallsInItsZoneAndTheMinimapShows()
 	{
 		Play.Game();
-		Light light = Play.Find<Light>("Lightning");
-		Play.Do("wait 0.05");
-		Assert.Equal(0.5f, light.intensity);
-		Assert.True(light.audio.isPlaying);
-		Play.Do("wait 1");
-		Assert.Equal(0.3f, light.intensity);
-		ParticleSystem rain = Play.Find<ParticleSystem>("RainZone");
+		Assert.Contains("light Lightning: intensity 0.5, RGBA(0.80, 0.80, 1.00, 1.00)", Play.Do("wait 0.05", "show"));
+		Assert.True(Play.Find<Light>("Lightning").audio.isPlaying);
+		Assert.Contains("light Lightning: intensity 0.3", Play.Do("wait 1", "show"));
 		GameController.player.position = new Vector3(0, 0, 12);
-		Play.Do("wait 0.1");
-		Assert.True(rain.isPlaying);
+		Assert.Contains("particles RainZone playing", Play.Do("wait 0.1", "show"));
 		GameController.player.position = Vector3.zero;
-		Play.Do("wait 0.1");
-		Assert.False(rain.isPlaying);
-		Assert.True(Play.Find<GUITexture>("Minimap").enabled);
+		string screen = Play.Do("wait 0.1", "show");
+		Assert.DoesNotContain("particles RainZone", screen);
+		Assert.Contains("texture Minimap [minimap]", screen);
+		Assert.Contains("texture AimStick [stick]", screen);
+		Assert.Contains("texture MovementStick [stick]", screen);
 	}
 }

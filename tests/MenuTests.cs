@@ -27,8 +27,7 @@ public class MenuTests
 		Play.Start();
 		Play.Do("click Sound");
 		Assert.Equal(0, AudioListener.volume);
-		Play.Do("click Store", "wait 0.1", "click Back", "wait 0.1");
-		Assert.Contains("button Sound [mute]", Play.Screen());
+		Assert.Contains("button Sound [mute]", Play.Do("click Store", "click Back", "show"));
 		Play.Do("click Sound");
 		Assert.Equal(1, AudioListener.volume);
 		Assert.Contains("button Sound [sound]", Play.Screen());

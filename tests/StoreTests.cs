@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class StoreTests
@@ -8,8 +7,7 @@ public class StoreTests
 	{
 		Play.Start();
 		DataController.AddCurrenyToPlayer(skulls);
-		Play.Do("click Store", "wait 0.1");
-		return Play.Screen();
+		return Play.Do("click Store", "show");
 	}
 
 	[Fact]
@@ -91,7 +89,7 @@ public class StoreTests
 		Assert.Contains("image SpeedBar4", top);
 		Assert.Contains("button ArmorUpgrade", top);
 		Assert.DoesNotContain("image ArmorBar1", top);
-		Assert.Equal(6 * 1.2f, Play.Find<Slider>("SpeedSlider").value, 3);
+		Assert.Contains("slider SpeedSlider: 7.2 of 10", top);
 	}
 
 	[Fact]

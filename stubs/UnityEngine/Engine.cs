@@ -51,7 +51,8 @@ namespace UnityEngine
 		/// <summary>Objects in the scene, prefabs left out, in the order they were made.</summary>
 		public static List<GameObject> Scene() { return objects.FindAll(go => go.activeInHierarchy); }
 
-		public static void Frame(float dt)
+		/// <summary>Runs one frame; true when it ends by loading a scene.</summary>
+		public static bool Frame(float dt)
 		{
 			frameCount++;
 			Input.BeginFrame();
@@ -82,7 +83,9 @@ namespace UnityEngine
 			foreach (KeyValuePair<Object, float> d in destroys.ToArray())
 				if (d.Value <= Time.time && destroys.Remove(d)) DestroyNow(d.Key);
 			Input.EndFrame();
-			if (pendingLevel != null) LoadLevel(pendingLevel);
+			if (pendingLevel == null) return false;
+			LoadLevel(pendingLevel);
+			return true;
 		}
 
 		static List<MonoBehaviour> Live(bool startedOnly)
