@@ -210,12 +210,15 @@ public static class Scenes
 		player.layer = 15;
 		player.AddComponent<CharacterController>();
 		player.AddComponent<Animator>();
-		player.AddComponent<AudioSource>();
 		Particles("WalkDust", player.transform, 0);
 		Movement movement = player.AddComponent<Movement>();
 		PlayerController playerController = player.AddComponent<PlayerController>();
 		playerController.maxHealth = playerController.health = 3;
-		Shoot shoot = player.AddComponent<Shoot>();
+		// Shoot turns its shots by 180° from its own forward, so it sits on a gun that faces the player's back.
+		GameObject gun = Obj("Gun", player.transform);
+		gun.transform.localRotation = Quaternion.Euler(0, 180, 0);
+		gun.AddComponent<AudioSource>();
+		Shoot shoot = gun.AddComponent<Shoot>();
 		WeaponController weaponController = player.AddComponent<WeaponController>();
 		Transform hand = Obj("Weapons", player.transform).transform;
 		foreach (Weapon w in weapons) w.transform.parent = hand;
@@ -226,13 +229,11 @@ public static class Scenes
 		shoot.weaponController = weaponController;
 		shoot.weapon = weapons[0];
 		shoot.shootSpeed = 1500;
-		// The player's forward is turned away from the aim, and the shots are turned back by 180°.
-		shoot.bulletSpawnPos = Point("BulletSpawn", player.transform, new Vector3(0, 1, -1));
-		shoot.subSpawnpos1 = Point("SubSpawn1", player.transform, new Vector3(-0.3f, 1, -1));
-		shoot.subSpawnpos2 = Point("SubSpawn2", player.transform, new Vector3(0.3f, 1, -1));
+		shoot.bulletSpawnPos = Point("BulletSpawn", player.transform, new Vector3(0, 1, 1));
+		shoot.subSpawnpos1 = Point("SubSpawn1", player.transform, new Vector3(-0.3f, 1, 1));
+		shoot.subSpawnpos2 = Point("SubSpawn2", player.transform, new Vector3(0.3f, 1, 1));
 		shoot.flameTrowerPS = Particles("Flames", player.transform, 10);
 		shoot.flameTrowerPS2 = Particles("Flames2", player.transform, 12);
-		shoot.flameTrowerPS.transform.localRotation = shoot.flameTrowerPS2.transform.localRotation = Quaternion.Euler(0, 180, 0);
 
 		GameObject bullet = Prefab("Bullet");
 		bullet.layer = 8;

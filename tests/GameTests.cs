@@ -15,8 +15,22 @@ public class GameTests
 		});
 	}
 
-	// The aim stick sits bottom right; the player faces away from the aim and shoots back along it.
-	const string AimUpRight = "move 1 1189 273";
+	// The aim stick's centre is (1098, 182); a drag is a step of 82 px from it, dy up the screen.
+	static string Aim(int dx, int dy) { return "move 1 " + (1098 + 82 * dx) + " " + (182 + 82 * dy); }
+
+	// How far a point lies from the player along a screen direction, seen through the main camera.
+	static float OnScreen(Vector3 position, int dx, int dy)
+	{
+		Vector3 d = Camera.main.WorldToViewportPoint(position) - Camera.main.WorldToViewportPoint(GameController.player.position);
+		Vector2 pixels = new Vector2(d.x * Screen.width, d.y * Screen.height).normalized;
+		return pixels.x * dx + pixels.y * dy;
+	}
+
+	// The bullets fired last are the active ones nearest the player.
+	static Transform[] Newest(Shoot shoot, int count)
+	{
+		return shoot.bullets.Where(b => b.gameObject.activeSelf).OrderBy(b => Vector3.Distance(b.position, GameController.player.position)).Take(count).ToArray();
+	}
 
 	[Fact]
 	public void LoadingScreenShowsUntilTheBulletsArePooled()
@@ -27,7 +41,7 @@ public class GameTests
 		Assert.Contains("text LoadingText: Loading...", Play.Screen());
 		Play.Do("wait 0.02");
 		Assert.DoesNotContain("LoadingText", Play.Screen());
-		Shoot shoot = Play.Find<Shoot>("Player");
+		Shoot shoot = Play.Find<Shoot>("Gun");
 		Assert.Equal(50, shoot.bullets.Count);
 		Assert.Equal(shoot.weapon.bulletColor[0].r, shoot.bullets[49].GetComponent<TrailRenderer>().material.GetColor("_TintColor").r);
 	}
@@ -82,31 +96,34 @@ public class GameTests
 	}
 
 	[Fact]
-	public void AimStickFiresAndAnEmptyClipReloads()
+	public void AimStickFiresTowardTheDragAndAnEmptyClipReloads()
 	{
 		Play.Game();
-		Shoot shoot = Play.Find<Shoot>("Player");
-		Play.Do("touch 1 1098 182", "wait 0.1", "move 1 1180 182", "wait 0.5");
-		Assert.Contains(shoot.bullets, b => b.gameObject.activeSelf && b.rigidbody.velocity.x > 0);
-		Assert.True(shoot.weapon.bulletsInClip < 8);
-		Play.Do("wait 3");
+		Shoot shoot = Play.Find<Shoot>("Gun");
+		Play.Do("touch 1 1098 182", "wait 0.1", Aim(1, 0), "wait 3.5");
 		Assert.Contains("text Reloading: Reloading...", Play.Screen());
 		Play.Do("release 1", "wait 1.1");
 		Assert.Contains("text Bullets: 8 / inf", Play.Screen());
 		Assert.Equal(99, shoot.weapon.amountOfBulletsLeft);
-		Play.Do("touch 1 1098 182", "wait 0.1", "move 1 1180 182", "wait 0.5", "release 1", "click Reload");
+		Play.Do("touch 1 1098 182", "wait 0.1", Aim(1, 0), "wait 0.1", "release 1", "click Reload");
 		Assert.Contains("text Reloading: Reloading...", Play.Screen());
 		Play.Do("wait 1.1");
 		Assert.Equal(8, shoot.weapon.bulletsInClip);
+		// The player turns toward each drag and fires that way on the screen.
+		foreach (int[] drag in new[] { new[] { 1, 0 }, new[] { 0, 1 }, new[] { -1, 0 }, new[] { 0, -1 } }) {
+			Play.Do("touch 1 1098 182", "wait 0.1", Aim(drag[0], drag[1]), "wait 0.5", "release 1", "wait 0.1");
+			Assert.True(OnScreen(Newest(shoot, 1)[0].position, drag[0], drag[1]) > 0.9f);
+		}
 	}
 
 	[Fact]
 	public void FlamesBurnWhileTheAimIsHeldAndStopWhenItLifts()
 	{
 		EquipAndPlay(WeaponType.FlameTrower);
-		Shoot shoot = Play.Find<Shoot>("Player");
-		Play.Do("click SwitchWeapon", "touch 1 1098 182", "wait 0.1", "move 1 1180 182", "wait 0.5");
+		Shoot shoot = Play.Find<Shoot>("Gun");
+		Play.Do("click SwitchWeapon", "touch 1 1098 182", "wait 0.1", Aim(1, 0), "wait 0.5");
 		Assert.True(shoot.flameTrowerPS.isPlaying);
+		Assert.True(OnScreen(shoot.flameTrowerPS.transform.position + shoot.flameTrowerPS.transform.forward, 1, 0) > 0.9f);
 		Assert.InRange(shoot.weapon.bulletsInClip, 90, 99);
 		Assert.Contains("text Bullets: " + shoot.weapon.bulletsInClip + " / 300", Play.Screen());
 		Play.Do("release 1", "wait 0.1");
@@ -117,14 +134,15 @@ public class GameTests
 	public void SwitchWeaponSwapsTheTwoEquippedWeapons()
 	{
 		EquipAndPlay(WeaponType.ShotGun);
-		Shoot shoot = Play.Find<Shoot>("Player");
+		Shoot shoot = Play.Find<Shoot>("Gun");
 		Assert.Contains("text Bullets: 8 / inf", Play.Screen());
 		Play.Do("click SwitchWeapon");
 		Assert.Equal(WeaponType.ShotGun, shoot.weapon.weaponType);
 		Assert.Contains("text Bullets: 6 / 36", Play.Screen());
-		Play.Do("touch 1 1098 182", "wait 0.1", "move 1 1180 182", "wait 0.1", "release 1", "wait 0.1");
-		Assert.Equal(6, shoot.bullets.Count(b => b.gameObject.activeSelf));
-		Assert.Contains("text Bullets: 5 / 36", Play.Screen());
+		Play.Do("touch 1 1098 182", "wait 0.1", Aim(1, 0), "wait 1", "release 1", "wait 0.1");
+		Assert.Equal(12, shoot.bullets.Count(b => b.gameObject.activeSelf));
+		Assert.All(Newest(shoot, 6), b => Assert.True(OnScreen(b.position, 1, 0) > 0.9f));
+		Assert.Contains("text Bullets: 4 / 36", Play.Screen());
 		Play.Do("click SwitchWeapon");
 		Assert.Contains("text Bullets: 8 / inf", Play.Screen());
 	}
@@ -137,7 +155,7 @@ public class GameTests
 		Droptable.instance.drops = new[] { Droptable.instance.drops[0] };
 		Play.Do("click StartWave", "wait 0.1");
 		ZombieStats zombie = GameController.zombies[0].GetComponent<ZombieStats>();
-		Play.Do("touch 1 1098 182", "wait 0.1", AimUpRight, "wait 4", "release 1");
+		Play.Do("touch 1 1098 182", "wait 0.1", Aim(-1, -1), "wait 4", "release 1");
 		Assert.DoesNotContain(zombie.transform, GameController.zombies);
 		Assert.Equal("DeadNPC", zombie.tag);
 		Assert.True(zombie.zombieExplode.activeSelf);
@@ -211,7 +229,7 @@ public class GameTests
 		ZombieStats zombie = GameController.zombies[0].GetComponent<ZombieStats>();
 		zombie.transform.position = new Vector3(0, 0, 5);
 		Vector3 cameraAt = Camera.main.transform.position;
-		Play.Do("click SwitchWeapon", "touch 1 1098 182", "wait 0.1", AimUpRight, "wait 0.3", "release 1");
+		Play.Do("click SwitchWeapon", "touch 1 1098 182", "wait 0.1", Aim(-1, -1), "wait 0.3", "release 1");
 		PlayerController player = GameController.gameController.playerController;
 		for (int i = 0; i < 20 && player.health == 3; i++) Play.Do("wait 0.05");
 		Assert.False(barrel.renderer.enabled);
