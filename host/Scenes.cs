@@ -82,6 +82,7 @@ public static class Scenes
 			string n = w.weaponType.ToString();
 			ShopWeaponPanelController row = Obj(n + "Row", shop.weaponTab).AddComponent<ShopWeaponPanelController>();
 			row.weapon = w;
+			row.shopController = shop;
 			row.weaponName = Label(n + "Name", row.transform, "");
 			row.descriptionText = Label(n + "Description", row.transform, "");
 			row.previewImage = Picture(n + "Preview", row.transform, null);

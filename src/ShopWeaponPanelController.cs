@@ -17,6 +17,7 @@ public class ShopWeaponPanelController : MonoBehaviour
     public Image ownedImage;
     public Button openWeaponTreeButton;
     public Text descriptionText;
+    public ShopController shopController;
 
     private bool allowedToBuy = true;
 
@@ -93,6 +94,7 @@ public class ShopWeaponPanelController : MonoBehaviour
             StoreCurrencyController.UpdateCurrency();
             Weapon_Tree.GetInstance().UpdateGraphics();
             SoundButtonManager.PlayCashSound();
+            shopController.PopUpEquipWarning();
         }
         else
             Warning_PopUp.GetInstance().Open();

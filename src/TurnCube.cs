@@ -35,8 +35,9 @@ public class TurnCube : MonoBehaviour {
 	}
 	 
 	void FixedUpdate () {
-		// timeLeft holds the fixed time at which the rotation ends, not a remaining duration.
-		if (timeLeft > Time.fixedTime) {
+		// timeLeft holds the fixed time at which the rotation ends, not a remaining duration. Steps
+		// run until the turn reaches targetRot; Lerp clamps the last one to it.
+		if (previousRot != targetRot) {
 			float targetAngle = Mathf.Lerp(0, targetRot, (timeForOneRotation - (timeForOneRotation * ((timeLeft) - Time.fixedTime))));
 			differenceRot = previousRot - targetAngle;
 			transform.RotateAround(currentRotationPoint.position, Vector3.up, differenceRot);

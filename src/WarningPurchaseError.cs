@@ -31,9 +31,10 @@ public class WarningPurchaseError : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// This overload leaves any previously stored OK action in place.
+	/// A message alone closes with no OK action.
 	/// </summary>
 	public void OpenDialog(string message) {
+		onOkayClickedEvent.RemoveAllListeners();
 		parentPanel.gameObject.SetActive(true);
 		infoText.text = message;
 	}

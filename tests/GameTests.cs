@@ -111,7 +111,7 @@ public class GameTests
 		Assert.Equal(8, shoot.weapon.bulletsInClip);
 		// The player turns toward each drag and fires that way on the screen.
 		foreach (int[] drag in new[] { new[] { 1, 0 }, new[] { 0, 1 }, new[] { -1, 0 }, new[] { 0, -1 } }) {
-			Play.Do("touch 1 1098 182", "wait 0.1", Aim(drag[0], drag[1]), "wait 0.5", "release 1", "wait 0.1");
+			Play.Do("touch 1 1098 182", "wait 0.1", Aim(drag[0], drag[1]), "wait 0.5", "release 1", "wait 0.5");
 			Assert.True(OnScreen(Newest(shoot, 1)[0].position, drag[0], drag[1]) > 0.9f);
 		}
 	}
@@ -292,6 +292,22 @@ public class GameTests
 		Play.Do("click FullHealth", "click Yes");
 		Assert.Contains("text PurchaseErrorText: Purchase failed", Play.Screen());
 		Play.Do("click OK", "click HealthBack");
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void AFailedPurchaseOkAfterTheTutorialLeavesTheShopFrozen()
+	{
+		Play.Game(() => DataController.UpgradePerk(4, PerkType.Armor), tutorial: true);
+		Play.Do("click TutorialNext", "click TutorialNext", "click TutorialNext", "click OK");
+		Assert.Equal(1, Time.timeScale);
+		GameController.DamagePlayer(5);
+		GameController.player.position = new Vector3(-10, 0, -6);
+		Play.Do("wait 0.1", "click HealthBuy", "click Yes", "click HealthBuy", "click Yes", "click HealthBuy", "click Yes");
+		Play.Do("click FullHealth", "click Yes", "click OK", "wait 0.5");
+		Assert.Equal(0, Time.timeScale);
+		Assert.Contains("button HealthBack", Play.Screen());
+		Play.Do("click HealthBack");
 		Assert.Equal(1, Time.timeScale);
 	}
 

@@ -64,8 +64,11 @@ public class MenuTests
 		Transform cube = Play.Find<TurnCube>("Cube").transform;
 		Play.Do("key LeftArrow", "wait 1.2");
 		Assert.True(Vector3.Distance(new Vector3(2, 0, 0), cube.position) < 0.1f);
-		Assert.InRange(cube.rotation.eulerAngles.y, 270, 273);
+		Assert.Equal(270, cube.rotation.eulerAngles.y, 0.01f);
 		Play.Do("key RightArrow", "wait 1.2");
-		Assert.True(cube.rotation.eulerAngles.y < 1 || cube.rotation.eulerAngles.y > 359);
+		Assert.True(cube.rotation.eulerAngles.y < 0.01f || cube.rotation.eulerAngles.y > 359.99f);
+		// Each turn ends at 90°, whenever in the fixed steps it starts.
+		Play.Do("wait 6", "key LeftArrow", "wait 1.2", "key LeftArrow", "wait 1.2");
+		Assert.Equal(180, cube.rotation.eulerAngles.y, 0.01f);
 	}
 }

@@ -26,15 +26,18 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void EquipWarningBlocksInputUntilItsOk()
+	public void BuyingAWeaponShowsTheEquipWarningUntilItsOk()
 	{
-		Store(0);
-		Play.Find<ShopController>("Shop").PopUpEquipWarning();
+		Store(360);
+		Play.Do("click ShotGunSpecs", "click TreeBuy", "click Yes", "wait 0.1");
 		Assert.False(ShopController.inputAllowed);
 		Assert.Contains("button EquipWarningOK", Play.Screen());
 		Play.Do("click EquipWarningOK");
 		Assert.True(ShopController.inputAllowed);
-		Assert.DoesNotContain("EquipWarningOK", Play.Screen());
+		Assert.DoesNotContain("EquipWarning", Play.Screen());
+		Play.Do("click TreeUpgrade", "click Yes", "wait 0.1");
+		Assert.Equal(1, DataController.GetWeaponUpgrade(WeaponType.ShotGun));
+		Assert.DoesNotContain("EquipWarning", Play.Screen());
 	}
 
 	[Fact]
@@ -70,6 +73,7 @@ public class StoreTests
 		Assert.Empty(DataController.GetUnlockedWeapons().FindAll(w => w == (int)WeaponType.FlameTrower));
 		Assert.Equal(10, DataController.GetPlayersCurrency());
 		Assert.Contains("button GetSkulls", Play.Screen());
+		Assert.DoesNotContain("EquipWarning", Play.Screen());
 		string skulls = Play.Do("click GetSkulls", "show");
 		Assert.Contains("text Header: Get Skulls", skulls);
 		Assert.DoesNotContain("button GetSkulls", skulls);
