@@ -36,6 +36,7 @@ public class GrenadeController : MonoBehaviour {
 						// the velocity is (3, 5, 4).
 						position.y = 1;
 						TrowGrenade(position);
+						break;
 					}
 				}
 			}

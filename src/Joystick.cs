@@ -54,6 +54,8 @@ public class Joystick : MonoBehaviour
 		// Must run before defaultRect is read, so the resized inset becomes the rest position used
 		// by ResetJoystick.
 		AutoConfigureJoyStickPosition();
+		// A newly loaded stick forces the shared list to be collected again, as Disable does.
+		enumeratedJoysticks = false;
 		gui			= (GUITexture)GetComponent(typeof(GUITexture));
 		defaultRect	= gui.pixelInset;
 		if (touchPad)

@@ -109,8 +109,8 @@ public class ShopWeaponPanelController : MonoBehaviour
         {
             int upgrade = DataController.GetWeaponUpgrade(weapon.weaponType);
             yield return null;
-            // Check if the player has enough money
-            if (DataController.GetPlayersCurrency() >= weapon.weaponPrices[1])
+            // Check if the player has enough money for the price that is charged below
+            if (DataController.GetPlayersCurrency() >= weapon.weaponPrices[Mathf.Min(upgrade + 1, weapon.maxWeaponUpgrades)])
             {
                 yield return null;
                 // At maxWeaponUpgrades nothing is charged or saved. The charge index is upgrade+1,

@@ -34,12 +34,12 @@ public class SkullController : MonoBehaviour
 
     IEnumerator CountdownDissapear()
     {
-        // Counts half-second steps: 40 gives 80 steps, or 40 s. With 40, the renderer toggles
-        // every step from i = 36, about 18 s in.
+        // Counts half-second steps: 40 gives 80 steps, or 40 s. The renderer toggles every step
+        // in the last 5 s.
         for (int i = 0; i < dissapearAfter * 2.0f; i++)
         {
             yield return new WaitForSeconds(0.5f);
-            if(dissapearAfter - i < 5)
+            if(dissapearAfter - i * 0.5f < 5)
                 renderer.enabled = !renderer.enabled;
         }
         Destroy(minimapPin.gameObject);
@@ -77,8 +77,9 @@ public class SkullController : MonoBehaviour
                     break;
             }
             audio.Play();
-            // Hidden and made non-colliding at once so it cannot trigger twice. It lives 2 s more
-            // so the sound can play, and its destruction ends the countdown.
+            // Hidden and made non-colliding at once so it cannot trigger twice. The countdown
+            // stops, and it lives 2 s more so the sound can play.
+            StopAllCoroutines();
             renderer.enabled = false;
             collider.enabled = false;
             if (minimapPin)

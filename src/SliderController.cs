@@ -59,13 +59,13 @@ public class SliderController : MonoBehaviour
 
         for (int i = 0; i < MaxValue; i++)
         {
-            if (i < value)
+            if (i < value && childObjects[i])
             {
                 childObjects[i].enabled = true;
             }
             else
             { 
-                // Skips slots destroyed by SetMaxSliderValue. Slots below value are not checked.
+                // Skips slots destroyed by SetMaxSliderValue.
                 if(childObjects[i])
                     childObjects[i].enabled = false;
             }

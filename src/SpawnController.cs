@@ -39,12 +39,9 @@ public class SpawnController : MonoBehaviour {
 		List<Vector3> positions = new List<Vector3>();
 		foreach (Transform t in spawnPositions) {
 			Vector3 tempPos = Camera.main.WorldToViewportPoint(t.position);
-			// A point qualifies only when it lies outside the viewport on both x and y, not just
-			// one axis.
-			if (tempPos.x > 1 || tempPos.x < 0) {
-				if (tempPos.y > 1 || tempPos.y < 0) {
-					positions.Add (t.position);
-				}
+			// A point qualifies when it lies outside the viewport on x or on y.
+			if (tempPos.x > 1 || tempPos.x < 0 || tempPos.y > 1 || tempPos.y < 0) {
+				positions.Add (t.position);
 			}
 		} 
 		

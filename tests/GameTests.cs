@@ -93,6 +93,10 @@ public class GameTests
 		Assert.Equal(moved.x, GameController.player.position.x, 1);
 		Play.Do("click Jump");
 		Assert.Contains("Jump", Play.Find<Animator>("Player").triggers);
+		// In a later game, a finger dragged onto the aim stick leaves the movement stick.
+		Application.LoadLevel("Game");
+		Play.Do("wait 0.1", "touch 2 182 182", "wait 0.1", "move 2 1098 182", "wait 0.1");
+		Assert.False(Play.Find<Joystick>("MovementStick").IsFingerDown());
 	}
 
 	[Fact]

@@ -315,6 +315,8 @@ namespace UnityEngine
 			return c;
 		}
 
+		public void StopAllCoroutines() { foreach (Coroutine c in Engine.coroutines) if (c.owner == this) c.done = true; }
+
 		public void Invoke(string methodName, float time)
 		{
 			Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, time = Time.time + time });
