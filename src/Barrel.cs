@@ -47,17 +47,17 @@ public class Barrel : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider col) {
-		string meTag = col.transform.tag;
+		string colTag = col.transform.tag;
 		
-		if(meTag == "NPC") {
+		if(colTag == "NPC") {
 			col.GetComponent<ZombieStats>().TakeDamage(explosionDamage);
 		}
-		else if(meTag == "Player") {
+		else if(colTag == "Player") {
 			GameController.guiController.TriggerHurt();
 			GameController.DamagePlayer((int)explosionDamage);
 			Camera.main.GetComponent<CameraMovement>().ShakeCamera();
 		}
-		else if(meTag == "Barrel") {
+		else if(colTag == "Barrel") {
 			Debug.Log("Barrel hit barrel!");
 			col.GetComponent<Barrel>().Explode();
 		}

@@ -30,7 +30,7 @@ public class GrenadeController : MonoBehaviour {
 			for(int i = 0; i < Input.touchCount; i++){
 				if(Input.GetTouch(i).phase == TouchPhase.Began){
 					Vector3 position;
-					if(GetvaliPosition(Input.GetTouch(i).position, out position)){
+					if(GetValidPosition(Input.GetTouch(i).position, out position)){
 						// The height is set after normalizing, so the throw always has an upward
 						// part. Example: hit direction (0.6, 0, 0.8) becomes (0.6, 1, 0.8), and
 						// the velocity is (3, 5, 4).
@@ -67,7 +67,7 @@ public class GrenadeController : MonoBehaviour {
 		DisableGrenadeControl();
 	}
 
-	public bool GetvaliPosition(Vector3 mousePosition, out Vector3 trowDirection){
+	public bool GetValidPosition(Vector3 mousePosition, out Vector3 trowDirection){
 		Ray ray = Camera.main.ScreenPointToRay (mousePosition);
 		RaycastHit hit;
 		if (Physics.Raycast (ray, out hit)) {

@@ -22,8 +22,8 @@ public class LoadingScreen : MonoBehaviour {
 	/// <summary>
 	/// The camera is switched together with the object, so a hidden screen stops rendering.
 	/// </summary>
-	public void Enable(bool enablee){
-		camera.enabled = enablee;
-        gameObject.SetActive(enablee);
+	public void Enable(bool enable){
+		camera.enabled = enable;
+        gameObject.SetActive(enable);
 	}
 }

@@ -7,7 +7,7 @@ public class Perk : MonoBehaviour {
 	public int[] pricePerk;
 	public int maxPerkValue;
 
-	public float GetValueOFPerk(){
+	public float GetValueOfPerk(){
 		int rank = DataController.GetPerkRank (perkType);
 		// Multiplier grows linearly with rank. Example: rank 3 at 0.1 per rank gives 1.3.
 		return 1.0f + (rank * valueIncreasedPerRank);

@@ -186,13 +186,13 @@ public class Shoot : MonoBehaviour
                                 if (bulletIndex >= bullets.Count)
                                     bulletIndex = 0;
 
-                                Transform subMachi3 = (Transform)bullets[bulletIndex].transform;
-                                subMachi3.transform.position = subSpawnpos2.position;
-                                subMachi3.gameObject.SetActive(true);
-                                subMachi3.GetComponent<Bullet>().damage = weapon.damage[WeaponController.currentWeaponUpgrade];
-                                subMachi3.rigidbody.velocity = Vector3.zero;
+                                Transform subMachine3 = (Transform)bullets[bulletIndex].transform;
+                                subMachine3.transform.position = subSpawnpos2.position;
+                                subMachine3.gameObject.SetActive(true);
+                                subMachine3.GetComponent<Bullet>().damage = weapon.damage[WeaponController.currentWeaponUpgrade];
+                                subMachine3.rigidbody.velocity = Vector3.zero;
                                 // Create a force in the direction of the players forward vector
-                                subMachi3.rigidbody.AddForce(Quaternion.Euler(0, 180, 0) * new Vector3(transform.forward.x, 0, transform.forward.z) * shootSpeed);
+                                subMachine3.rigidbody.AddForce(Quaternion.Euler(0, 180, 0) * new Vector3(transform.forward.x, 0, transform.forward.z) * shootSpeed);
                                 bulletIndex++;
                             }
                             break;
@@ -244,7 +244,7 @@ public class Shoot : MonoBehaviour
         UpdateBulletText();
     }
 
-    IEnumerator AcivateFlametrower()
+    IEnumerator ActivateFlametrower()
     {
         flameTrowerPS.Play();
         audio.Play();

@@ -38,7 +38,7 @@ public class ShopWeaponPanelController : MonoBehaviour
 
         openWeaponTreeButton.onClick.AddListener(OnOpenWeaponTreeClicked);
 
-        UpdateGrapics();
+        UpdateGraphics();
     }
 
     void OnOpenWeaponTreeClicked()
@@ -90,7 +90,7 @@ public class ShopWeaponPanelController : MonoBehaviour
             yield return null;
             DataController.SaveWeapon(weapon.weaponType);
             yield return null;
-            UpdateGrapics();
+            UpdateGraphics();
             StoreCurrencyController.UpdateCurrency();
             Weapon_Tree.GetInstance().UpdateGraphics();
             SoundButtonManager.PlayCashSound();
@@ -123,7 +123,7 @@ public class ShopWeaponPanelController : MonoBehaviour
                     yield return null;
                     DataController.UpgradeWeapon(upgrade + 1, weapon.weaponType);
                     yield return null;
-                    UpdateGrapics();
+                    UpdateGraphics();
                     Weapon_Tree.GetInstance().UpdateGraphics();
                     StoreCurrencyController.UpdateCurrency();
                 }
@@ -134,7 +134,7 @@ public class ShopWeaponPanelController : MonoBehaviour
         allowedToBuy = true;
     }
 
-    public void UpdateGrapics()
+    public void UpdateGraphics()
     {
         // The saved upgrade is clamped, so weaponTexture and weaponNames need entries 0 through
         // maxWeaponUpgrades.

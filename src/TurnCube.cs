@@ -4,7 +4,7 @@ public class TurnCube : MonoBehaviour {
 	public float rotationDegrees = 90;
 	public float timeForOneRotation = 1;
 	
-	private float timeLeft;
+	private float endTime;
 	private float targetRot;
 	private float differenceRot;
 	private float previousRot;
@@ -35,10 +35,9 @@ public class TurnCube : MonoBehaviour {
 	}
 	 
 	void FixedUpdate () {
-		// timeLeft holds the fixed time at which the rotation ends, not a remaining duration. Steps
-		// run until the turn reaches targetRot; Lerp clamps the last one to it.
+		// Steps run until the turn reaches targetRot; Lerp clamps the last one to it.
 		if (previousRot != targetRot) {
-			float targetAngle = Mathf.Lerp(0, targetRot, (timeForOneRotation - (timeForOneRotation * ((timeLeft) - Time.fixedTime))));
+			float targetAngle = Mathf.Lerp(0, targetRot, (timeForOneRotation - (timeForOneRotation * ((endTime) - Time.fixedTime))));
 			differenceRot = previousRot - targetAngle;
 			transform.RotateAround(currentRotationPoint.position, Vector3.up, differenceRot);
 			previousRot = targetAngle;
@@ -48,7 +47,7 @@ public class TurnCube : MonoBehaviour {
 	void Rotate (int index, float degrees) {
 		currentRotationPoint = pivotPoints[index];
 		// Starting a new rotation mid-turn restarts the timer around the new pivot.
-		timeLeft = Time.fixedTime + timeForOneRotation;
+		endTime = Time.fixedTime + timeForOneRotation;
 		targetRot = degrees;
 		previousRot = 0;
 	}

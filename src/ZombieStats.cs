@@ -19,7 +19,7 @@ public class ZombieStats : MonoBehaviour {
     public Transform hpBar;
     public Renderer miniMapPin;
     private float nextAttackTime;
-    private float inervalHP;
+    private float intervalHP;
 
     private bool isDead;
 	public Transform skullPrefab;
@@ -44,7 +44,7 @@ public class ZombieStats : MonoBehaviour {
 	/// </summary>
 	public void InitHealth(int maxHealth) {
         health = (float)maxHealth;
-        inervalHP = hpBar.localScale.x / health;
+        intervalHP = hpBar.localScale.x / health;
 	}
 	
 	void Update () {
@@ -83,7 +83,7 @@ public class ZombieStats : MonoBehaviour {
             health -= amount;
 
             hpBar.localScale =
-                new Vector3(inervalHP * health, hpBar.localScale.y, hpBar.localScale.z);
+                new Vector3(intervalHP * health, hpBar.localScale.y, hpBar.localScale.z);
             if (health <= 0) {
 				KillZombie();
 			}

@@ -16,9 +16,9 @@ public class Zombie_Explode : MonoBehaviour {
 		explodePS.Play ();
 		// Retagging the parent marks it dead for any lookups that filter on tag.
 		transform.parent.tag = "DeadNPC";
-		foreach (Rigidbody buddy in bodyParts) {
+		foreach (Rigidbody bodyPart in bodyParts) {
 			// Random.Range with int arguments excludes the upper bound, so each offset is -1, 0 or 1.
-			buddy.velocity = -transform.forward + new Vector3(Random.Range(-1, 2), Random.Range(-1,2), Random.Range(-1,2)) * explodeSpeed;
+			bodyPart.velocity = -transform.forward + new Vector3(Random.Range(-1, 2), Random.Range(-1,2), Random.Range(-1,2)) * explodeSpeed;
 		}
 		audio.Play ();
 		
