@@ -177,7 +177,7 @@ public class Joystick : MonoBehaviour
 		// While time is paused, input is ignored and the stick keeps its last position.
 		if (Time.timeScale != 0) {
 			if (!enumeratedJoysticks) {
-				joysticks = (Joystick[])FindObjectsOfType(typeof(Joystick)) as Joystick[];
+				joysticks = (Joystick[])FindObjectsOfType(typeof(Joystick));
 				enumeratedJoysticks = true;
 			}
 			

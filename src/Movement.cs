@@ -143,7 +143,7 @@ public class Movement : MonoBehaviour
 			// current facing.
 			if (function == JoystickFunction.Movement) {
 				forwardValueTarget = new Vector3 (dir.x, 0.0f, dir.y);
-				movementValue = transform.TransformDirection (new Vector3 (0, 0, 1));
+				movementValue = transform.TransformDirection (Vector3.forward);
 			}
 
 		} else if (!movementJoystick && directionJoystick) {//Again, If only one joystick can be worked...

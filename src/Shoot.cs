@@ -157,7 +157,7 @@ public class Shoot : MonoBehaviour
                                 if (bulletIndex >= bullets.Count)
                                     bulletIndex = 0;
 
-                                Transform subMachine1 = (Transform)bullets[bulletIndex].transform;
+                                Transform subMachine1 = bullets[bulletIndex].transform;
                                 subMachine1.transform.position = bulletSpawnPos.position;
                                 subMachine1.gameObject.SetActive(true);
                                 subMachine1.GetComponent<Bullet>().damage = weapon.damage[WeaponController.currentWeaponUpgrade];
@@ -174,7 +174,7 @@ public class Shoot : MonoBehaviour
                                 if (bulletIndex >= bullets.Count)
                                     bulletIndex = 0;
 
-                                Transform subMachine2 = (Transform)bullets[bulletIndex].transform;
+                                Transform subMachine2 = bullets[bulletIndex].transform;
                                 subMachine2.transform.position = subSpawnpos1.position;
                                 subMachine2.gameObject.SetActive(true);
                                 subMachine2.GetComponent<Bullet>().damage = weapon.damage[WeaponController.currentWeaponUpgrade];
@@ -186,7 +186,7 @@ public class Shoot : MonoBehaviour
                                 if (bulletIndex >= bullets.Count)
                                     bulletIndex = 0;
 
-                                Transform subMachine3 = (Transform)bullets[bulletIndex].transform;
+                                Transform subMachine3 = bullets[bulletIndex].transform;
                                 subMachine3.transform.position = subSpawnpos2.position;
                                 subMachine3.gameObject.SetActive(true);
                                 subMachine3.GetComponent<Bullet>().damage = weapon.damage[WeaponController.currentWeaponUpgrade];
@@ -228,7 +228,7 @@ public class Shoot : MonoBehaviour
                             if (bulletIndex >= bullets.Count)
                                 bulletIndex = 0;
 
-                            Transform bullet = (Transform)bullets[bulletIndex].transform;
+                            Transform bullet = bullets[bulletIndex].transform;
                             bullet.transform.position = bulletSpawnPos.position;
                             bullet.gameObject.SetActive(true);
                             bullet.GetComponent<Bullet>().damage = weapon.damage[WeaponController.currentWeaponUpgrade];

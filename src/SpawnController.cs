@@ -35,7 +35,6 @@ public class SpawnController : MonoBehaviour {
 
 		isSpawning = true;
 		
-		Vector3 spawnPos = Vector3.zero;
 		List<Vector3> positions = new List<Vector3>();
 		foreach (Transform t in spawnPositions) {
 			Vector3 tempPos = Camera.main.WorldToViewportPoint(t.position);

@@ -98,7 +98,7 @@ public class Weapon_Tree : MonoBehaviour {
 		// least that long.
 		for (int i = 0; i < currentWeapon.weaponTexture.Length; i++) {
 			weaponImages[i].sprite = currentWeapon.weaponTexture[i];
-			weaponText[i].text = currentWeapon.weaponDiscription[i].ToString();
+			weaponText[i].text = currentWeapon.weaponDiscription[i];
 			weaponNames[i].text = currentWeapon.weaponNames[i];
 			priceText[i].text = currentWeapon.weaponPrices[i].ToString();
 			

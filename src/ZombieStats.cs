@@ -43,7 +43,7 @@ public class ZombieStats : MonoBehaviour {
 	/// HP is 0.01 per HP.
 	/// </summary>
 	public void InitHealth(int maxHealth) {
-        health = (float)maxHealth;
+        health = maxHealth;
         intervalHP = hpBar.localScale.x / health;
 	}
 	
